@@ -41,11 +41,9 @@ namespace Device
                     }
                 }
             }
-            catch (SocketException)
+            catch (Exception e) when (e is SocketException || e is ObjectDisposedException || e is InvalidOperationException)
             {
-            }
-            catch (ObjectDisposedException)
-            {
+                // The site has stopped.
             }
         }
 

@@ -64,14 +64,14 @@ namespace Device
                 else if (words[0] == "button" && words.Length == 2)
                 {
                     var dialog = Dialog.Showing.LastOrDefault() as AlertDialog;
-                    var button = dialog?.Buttons.FirstOrDefault(b => b.Text == words[1]);
-                    if (button?.Text == null)
+                    var button = dialog?.Buttons.Find(b => b.Text == words[1]) ?? default;
+                    if (button.Text == null)
                     {
                         said = "no button " + words[1] + " on the screen";
                     }
                     else
                     {
-                        button.Value.Handler(dialog, new Android.Content.DialogClickEventArgs(button.Value.Which));
+                        button.Handler(dialog, new Android.Content.DialogClickEventArgs(button.Which));
                         dialog.Dismiss();
                     }
                 }
