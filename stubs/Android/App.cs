@@ -20,7 +20,7 @@ namespace Android.App
         public string Theme { get; set; }
         public bool MainLauncher { get; set; }
         public bool NoHistory { get; set; }
-        public ScreenOrientation ScreenOrientation { get; set; }
+        public ScreenOrientation ScreenOrientation { get; set; } = ScreenOrientation.Unspecified;
     }
 
     public class Activity : Context
@@ -177,8 +177,7 @@ namespace Android.Content.PM
     public enum ScreenOrientation
     {
         Unspecified = -1,
-        Landscape = 0,
-        Portrait = 1
+        Landscape = 0
     }
 }
 

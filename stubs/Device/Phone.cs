@@ -5,7 +5,6 @@ using System.Net;
 using System.Reflection;
 using System.Text;
 using Android.App;
-using Android.Content.PM;
 using Android.Gms.Ads;
 using Android.Gms.Ads.Reward;
 using Android.Support.Design.Widget;
@@ -123,7 +122,7 @@ namespace Device
                 return "rutv has closed\n";
             }
             var attribute = Front.GetType().GetCustomAttribute<ActivityAttribute>();
-            screen.Append("[" + Front.GetType().Name + "] " + (attribute.ScreenOrientation == ScreenOrientation.Landscape ? "landscape" : "portrait")
+            screen.Append("[" + Front.GetType().Name + "] " + attribute.ScreenOrientation.ToString().ToLower()
                 + (Front.Window.Flags.HasFlag(WindowManagerFlags.Fullscreen) ? ", full screen" : "") + "\n");
             var video = Front.FindViewById<VideoView>(Front.Resources.GetIdentifier("videoView1", "id", null));
             if (video != null)
