@@ -92,7 +92,7 @@ namespace Android.App
         public static readonly object UiThread = new object();
         public static string BrowserPage;
 
-        public static Activity StartActivity(Type type)
+        public static void StartActivity(Type type)
         {
             var activity = (Activity)Activator.CreateInstance(type);
             Task.Add(activity);
@@ -101,7 +101,6 @@ namespace Android.App
             {
                 activity.OnResume();
             }
-            return activity;
         }
 
         public static void CallActivityOnPause(Activity activity) => activity.OnPause();
