@@ -13,6 +13,7 @@ namespace rutv.Tests
     public sealed class JobsTests : IDisposable
     {
         private const string Cookies = "dialog: Cookies\n  Используя эту Программу, Вы даете свое согласие на использование файлов cookie. Это необходимо для нормального функционирования. Статистика использования отправляется в Google.\n  [OK] [Подробнее]\n";
+        private static readonly string EmptyGuide = string.Concat(System.Linq.Enumerable.Repeat("   -  (text size 0.8)\n", 5));
         private readonly string schedule = Path.GetTempFileName();
         private Phone phone;
 
@@ -86,9 +87,13 @@ namespace rutv.Tests
             Assert.Contains("video: http://178.162.205.76:80/video/" + phone.Site.Sessions[^1] + "/2/playlist.m3u8 (playing)\nbanner ad: requested 2 times\ndrawer nav_view: closed\n", screen);
             Assert.Contains("drawer nav_view2: open\n  06:00 - Доброе утро (text size 0.8)\n   -  (text size 0.8)\n", phone.Do("tap fab2"));
 
+            // A channel with a guide that the page lacks shows empty rows, not the last channel's.
+            phone.Do("tap fab");
+            Assert.Contains("drawer nav_view2: open\n" + EmptyGuide + "rewarded", phone.Do("tap nav_che"));
+
             phone.Do("tap fab");
             screen = phone.Do("tap nav_mir");
-            Assert.Contains("video: http://hls.mirtv.cdnvideo.ru/mirtv-parampublish/mirtv_2500/playlist.m3u8 (playing)\nbanner ad: requested 3 times\n", screen);
+            Assert.Contains("video: http://hls.mirtv.cdnvideo.ru/mirtv-parampublish/mirtv_2500/playlist.m3u8 (playing)\nbanner ad: requested 4 times\n", screen);
             Assert.Contains("drawer nav_view2: open\n  Программа передач для этого Канала\n  скоро будет доступна.\nrewarded", screen);
         }
 
@@ -180,7 +185,7 @@ namespace rutv.Tests
             Helpers.Settings.GeneralSettings = "no";
 
             Assert.Contains("video: http://178.162.205.76/video//3/playlist.m3u8 (playing)", phone.Launch());
-            Assert.Contains("drawer nav_view2: open\n" + string.Concat(System.Linq.Enumerable.Repeat("   -  (text size 0.8)\n", 5)) + "rewarded", phone.Do("tap fab2"));
+            Assert.Contains("drawer nav_view2: open\n" + EmptyGuide + "rewarded", phone.Do("tap fab2"));
         }
     }
 }

@@ -168,6 +168,7 @@ namespace rutv
                 epgTime3 = "";
                 epgTime4 = "";
                 epgTime5 = "";
+                Input2 = "";
 
 
                 try
