@@ -127,6 +127,7 @@ namespace rutv.Tests
             Assert.Contains("(playing)", phone.Do("resume"));
             Assert.Equal(sessions + 1, phone.Site.Sessions.Count);
             Assert.NotSame(timer, Timer());
+            Assert.False(timer.Enabled);
             Assert.True(Timer().Enabled);
 
             phone.Do("tap fab");

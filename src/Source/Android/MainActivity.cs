@@ -393,6 +393,7 @@ namespace rutv
         private void CountDown() //запускает подытоживающую функцию через определенное количество ВРЕМЕНИ в миллисекундах
         {
 
+            timer?.Stop();
             timer = new System.Timers.Timer();
             timer.Interval = 194000;
 
