@@ -184,6 +184,8 @@ namespace rutv
 
                     responseFromServer = reader.ReadToEnd();
                     Input1 = responseFromServer;
+                    reader.Close();
+                    response.Close();
 
                 }
                 catch (Exception) { }
@@ -311,6 +313,7 @@ namespace rutv
                 wrx.CookieContainer = ccJar;
                 HttpWebResponse hwrx = (HttpWebResponse)wrx.GetResponse();
                 CookieCollection ccx = ccJar.GetCookies(uriX);
+                hwrx.Close();
 
                 mList = new List<String>();
                 foreach (Cookie coockie in ccx)
@@ -354,6 +357,7 @@ namespace rutv
                 wrx.CookieContainer = ccJar;
                 HttpWebResponse hwrx = (HttpWebResponse)wrx.GetResponse();
                 CookieCollection ccx = ccJar.GetCookies(uriX);
+                hwrx.Close();
 
                 mList = new List<String>();
                 foreach (Cookie coockie in ccx)
