@@ -289,11 +289,11 @@ namespace rutv
             int menuItemsCount = navigationView.Menu.Size();
             for (int i = 0; i < menuItemsCount; i++)
             {
-                setTextColorForMenuItem(navigationView.Menu.GetItem(i));
+                setTextSizeForMenuItem(navigationView.Menu.GetItem(i));
             }
         }
 
-        private void setTextColorForMenuItem(IMenuItem menuItem)
+        private void setTextSizeForMenuItem(IMenuItem menuItem)
         {
             SpannableString spanString = new SpannableString(menuItem.TitleFormatted.ToString());
             spanString.SetSpan(new Android.Text.Style.RelativeSizeSpan(0.8f), 0, spanString.Length(), SpanTypes.ExclusiveExclusive);
