@@ -50,7 +50,7 @@ namespace rutv
         public string epgTime4 = "";
         public string epgTime5 = "";
 
-        public string epgChannenl = "Россия 1";
+        public string epgChannel = "Россия 1";
         List<string> mList;
         string ID;
         Android.Net.Uri uri;
@@ -192,7 +192,7 @@ namespace rutv
 
                 try
                 {
-                    string expr2 = "<h2>" + epgChannenl + "</h2></a>(.|\n)*?</table>";
+                    string expr2 = "<h2>" + epgChannel + "</h2></a>(.|\n)*?</table>";
                     for (Match match2 = Regex.Match(Input1, expr2); match2.Success; match2 = match2.NextMatch())
                         Input2 = match2.Value;
                 }
@@ -529,14 +529,14 @@ namespace rutv
 
                 uri = Android.Net.Uri.Parse("http://178.162.205.76:80/video/" + ID + "/2/playlist.m3u8");
                 PlayNOW();
-                this.epgChannenl = "Первый канал";
+                this.epgChannel = "Первый канал";
                 GetEPG();
             }
             else if (id == Resource.Id.nav_rossija1) //Россия 1
             {
                 uri = Android.Net.Uri.Parse("http://178.162.205.76/video/" + ID + "/3/playlist.m3u8");
                 PlayNOW();
-                this.epgChannenl = "Россия 1";
+                this.epgChannel = "Россия 1";
                 GetEPG();
 
             }
@@ -545,7 +545,7 @@ namespace rutv
 
                 uri = Android.Net.Uri.Parse("http://178.162.205.76/video/" + ID + "/19/playlist.m3u8");
                 PlayNOW();
-                this.epgChannenl = "Россия 24";
+                this.epgChannel = "Россия 24";
                 GetEPG();
             }
             else if (id == Resource.Id.nav_kultura) //Культура
@@ -553,7 +553,7 @@ namespace rutv
 
                 uri = Android.Net.Uri.Parse("http://178.162.205.76/video/" + ID + "/15/playlist.m3u8");
                 PlayNOW();
-                this.epgChannenl = "Россия Культура";
+                this.epgChannel = "Россия Культура";
                 GetEPG();
             }
             else if (id == Resource.Id.nav_5tv) //5 Канал
@@ -561,7 +561,7 @@ namespace rutv
 
                 uri = Android.Net.Uri.Parse("http://178.162.205.76/video/" + ID + "/17/playlist.m3u8");
                 PlayNOW();
-                this.epgChannenl = "Пятый Канал";
+                this.epgChannel = "Пятый Канал";
                 GetEPG();
             }
             else if (id == Resource.Id.nav_tnt) //ТНТ
@@ -569,7 +569,7 @@ namespace rutv
 
                 uri = Android.Net.Uri.Parse("http://178.162.205.76/video/" + ID + "/11/playlist.m3u8");//11
                 PlayNOW();
-                this.epgChannenl = "ТНТ";
+                this.epgChannel = "ТНТ";
                 GetEPG();
             }
             else if (id == Resource.Id.nav_stb) //СТБ
@@ -584,7 +584,7 @@ namespace rutv
 
                 uri = Android.Net.Uri.Parse("http://178.162.205.76/video/" + ID + "/8/playlist.m3u8");
                 PlayNOW();
-                this.epgChannenl = "РЕН ТВ";
+                this.epgChannel = "РЕН ТВ";
                 GetEPG();
             }
             else if (id == Resource.Id.nav_tvc) //ТВЦ
@@ -592,7 +592,7 @@ namespace rutv
 
                 uri = Android.Net.Uri.Parse("http://178.162.205.76/video/" + ID + "/16/playlist.m3u8"); //ТВЦ
                 PlayNOW();
-                this.epgChannenl = "ТВЦ";
+                this.epgChannel = "ТВЦ";
                 GetEPG();
             }
             else if (id == Resource.Id.nav_tv1) //Домашний
@@ -600,14 +600,14 @@ namespace rutv
 
                 uri = Android.Net.Uri.Parse("http://178.162.205.76/video/" + ID + "/10/playlist.m3u8");
                 PlayNOW();
-                this.epgChannenl = "Домашний";
+                this.epgChannel = "Домашний";
                 GetEPG();
             }
             else if (id == Resource.Id.nav_ntv) //НТВ
             {
                 uri = Android.Net.Uri.Parse("http://178.162.205.76/video/" + ID + "/5/playlist.m3u8");
                 PlayNOW();
-                this.epgChannenl = "НТВ";
+                this.epgChannel = "НТВ";
                 GetEPG();
             }
             else if (id == Resource.Id.nav_tv3) //ТВ-3
@@ -615,7 +615,7 @@ namespace rutv
 
                 uri = Android.Net.Uri.Parse("http://178.162.205.76/video/" + ID + "/18/playlist.m3u8");
                 PlayNOW();
-                this.epgChannenl = "ТВ-3";
+                this.epgChannel = "ТВ-3";
                 GetEPG();
             }
             else if (id == Resource.Id.nav_zvezda) //Звезда
@@ -623,7 +623,7 @@ namespace rutv
 
                 uri = Android.Net.Uri.Parse("http://178.162.205.76/video/" + ID + "/4/playlist.m3u8");
                 PlayNOW();
-                this.epgChannenl = "Звезда";
+                this.epgChannel = "Звезда";
                 GetEPG();
 
             }
@@ -631,7 +631,7 @@ namespace rutv
             {
                 uri = Android.Net.Uri.Parse("http://178.162.205.76/video/" + ID + "/7/playlist.m3u8");
                 PlayNOW();
-                this.epgChannenl = "Матч";
+                this.epgChannel = "Матч";
                 GetEPG();
             }
             else if (id == Resource.Id.nav_detctv) //Детский
@@ -1343,7 +1343,7 @@ namespace rutv
             {
                 uri = Android.Net.Uri.Parse("http://ott-cdn.ucom.am/s19/index.m3u8"); //Телеканал ТНТ HD
                 PlayNOW();
-                this.epgChannenl = "ТНТ";
+                this.epgChannel = "ТНТ";
                 GetEPG();
             }
             else if (id == Resource.Id.nav_Telekino) //Телекино
@@ -1407,7 +1407,7 @@ namespace rutv
 
                 uri = Android.Net.Uri.Parse("http://51.15.78.31:8081/tv/che/playlist.m3u8");
                 PlayNOW();
-                this.epgChannenl = "Че";
+                this.epgChannel = "Че";
                 GetEPG();
             }
             else if (id == Resource.Id.nav_shanson_TV) //Шансон ТВ
