@@ -316,9 +316,9 @@ namespace rutv
                 hwrx.Close();
 
                 mList = new List<String>();
-                foreach (Cookie coockie in ccx)
+                foreach (Cookie cookie in ccx)
                 {
-                    mList.Add(coockie.Name + " " + coockie.Value);
+                    mList.Add(cookie.Name + " " + cookie.Value);
                 }
                 char[] delimiterChars = { ':' };
                 var ID1 = mList.ElementAt(5).Replace("config \"", "");
@@ -360,9 +360,9 @@ namespace rutv
                 hwrx.Close();
 
                 mList = new List<String>();
-                foreach (Cookie coockie in ccx)
+                foreach (Cookie cookie in ccx)
                 {
-                    mList.Add(coockie.Name + " " + coockie.Value);
+                    mList.Add(cookie.Name + " " + cookie.Value);
                 }
                 char[] delimiterChars = { ':' };
                 var ID1 = mList.ElementAt(5).Replace("config \"", "");
