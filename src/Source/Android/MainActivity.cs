@@ -107,7 +107,7 @@ namespace rutv
             mRewardedVideoAd = MobileAds.GetRewardedVideoAdInstance(this);
             loadRewardedVideoAd();
 
-            GetSSiD();
+            GetSSID();
             GetAdMob();
             CountDown();
 
@@ -345,7 +345,7 @@ namespace rutv
 
         }
 
-        public void GetSSiD()
+        public void GetSSID()
         {
 
             try
@@ -446,7 +446,7 @@ namespace rutv
         protected override void OnResume()
         {
             base.OnResume();
-            this.GetSSiD();
+            this.GetSSID();
             var videoView = FindViewById<VideoView>(Resource.Id.videoView1);
             videoView.Start();
             CountDown();
