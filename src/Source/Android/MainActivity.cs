@@ -168,7 +168,7 @@ namespace rutv
                 epgTime3 = "";
                 epgTime4 = "";
                 epgTime5 = "";
-                Input2 = "";
+                epgChannelTable = "";
 
 
                 try
@@ -182,8 +182,7 @@ namespace rutv
                     Stream dataStream = response.GetResponseStream();
                     StreamReader reader = new StreamReader(dataStream);
 
-                    responseFromServer = reader.ReadToEnd();
-                    Input1 = responseFromServer;
+                    epgPage = reader.ReadToEnd();
                     reader.Close();
                     response.Close();
 
@@ -193,15 +192,15 @@ namespace rutv
                 try
                 {
                     string expr2 = "<h2>" + epgChannel + "</h2></a>(.|\n)*?</table>";
-                    for (Match match2 = Regex.Match(Input1, expr2); match2.Success; match2 = match2.NextMatch())
-                        Input2 = match2.Value;
+                    for (Match match2 = Regex.Match(epgPage, expr2); match2.Success; match2 = match2.NextMatch())
+                        epgChannelTable = match2.Value;
                 }
                 catch (Exception) { }
 
                 try
                 {
                     string expr = "top;\"><b>(.*)</b></td><td>";
-                    for (Match match = Regex.Match(Input2, expr); match.Success; match = match.NextMatch())
+                    for (Match match = Regex.Match(epgChannelTable, expr); match.Success; match = match.NextMatch())
                     {
                         if (epgTime1 == "")
                         {
@@ -234,7 +233,7 @@ namespace rutv
                 try
                 {
                     string expr8 = "100%;\">(.*)</div>";
-                    for (Match match8 = Regex.Match(Input2, expr8); match8.Success; match8 = match8.NextMatch())
+                    for (Match match8 = Regex.Match(epgChannelTable, expr8); match8.Success; match8 = match8.NextMatch())
                     {
                         if (epgText1 == "")
                         {
@@ -1484,8 +1483,7 @@ namespace rutv
 
 
         }
-        public string Input1;
-        public string Input2;
-        public string responseFromServer;
+        public string epgPage;
+        public string epgChannelTable;
     }
 }
