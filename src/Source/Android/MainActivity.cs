@@ -191,9 +191,9 @@ namespace rutv
 
                 try
                 {
-                    string expr2 = "<h2>" + epgChannel + "</h2></a>(.|\n)*?</table>";
-                    for (Match match2 = Regex.Match(epgPage, expr2); match2.Success; match2 = match2.NextMatch())
-                        epgChannelTable = match2.Value;
+                    string tableExpr = "<h2>" + epgChannel + "</h2></a>(.|\n)*?</table>";
+                    for (Match tableMatch = Regex.Match(epgPage, tableExpr); tableMatch.Success; tableMatch = tableMatch.NextMatch())
+                        epgChannelTable = tableMatch.Value;
                 }
                 catch (Exception) { }
 
@@ -232,29 +232,29 @@ namespace rutv
 
                 try
                 {
-                    string expr8 = "100%;\">(.*)</div>";
-                    for (Match match8 = Regex.Match(epgChannelTable, expr8); match8.Success; match8 = match8.NextMatch())
+                    string textExpr = "100%;\">(.*)</div>";
+                    for (Match textMatch = Regex.Match(epgChannelTable, textExpr); textMatch.Success; textMatch = textMatch.NextMatch())
                     {
                         if (epgText1 == "")
                         {
-                            epgText1 = match8.Value.Replace("100%;\">", "").Replace("</div>", "").Replace("&qout;", "").Replace("&quot;", "");
+                            epgText1 = textMatch.Value.Replace("100%;\">", "").Replace("</div>", "").Replace("&qout;", "").Replace("&quot;", "");
                         }
                         else if (epgText2 == "")
                         {
-                            epgText2 = match8.Value.Replace("100%;\">", "").Replace("</div>", "").Replace("&qout;", "").Replace("&quot;", "");
+                            epgText2 = textMatch.Value.Replace("100%;\">", "").Replace("</div>", "").Replace("&qout;", "").Replace("&quot;", "");
                         }
                         else if (epgText3 == "")
                         {
-                            epgText3 = match8.Value.Replace("100%;\">", "").Replace("</div>", "").Replace("&qout;", "").Replace("&quot;", "");
+                            epgText3 = textMatch.Value.Replace("100%;\">", "").Replace("</div>", "").Replace("&qout;", "").Replace("&quot;", "");
                         }
 
                         else if (epgText4 == "")
                         {
-                            epgText4 = match8.Value.Replace("100%;\">", "").Replace("</div>", "").Replace("&qout;", "").Replace("&quot;", "");
+                            epgText4 = textMatch.Value.Replace("100%;\">", "").Replace("</div>", "").Replace("&qout;", "").Replace("&quot;", "");
                         }
                         else if (epgText5 == "")
                         {
-                            epgText5 = match8.Value.Replace("100%;\">", "").Replace("</div>", "").Replace("&quot;", "").Replace("&qout;", "");
+                            epgText5 = textMatch.Value.Replace("100%;\">", "").Replace("</div>", "").Replace("&quot;", "").Replace("&qout;", "");
 
                         }
                         else
