@@ -96,9 +96,9 @@ namespace rutv
                 });
                 alert.SetNegativeButton("Подробнее", (senderAlert, args) =>
                 {
-                    Intent intent3 = new Intent(Intent.ActionView);
-                    intent3.SetData(Android.Net.Uri.Parse("https://www.google.com/policies/technologies/cookies/"));
-                    StartActivity(intent3);
+                    Intent intent = new Intent(Intent.ActionView);
+                    intent.SetData(Android.Net.Uri.Parse("https://www.google.com/policies/technologies/cookies/"));
+                    StartActivity(intent);
                 });
                 Dialog dialog = alert.Create();
                 dialog.Show();
@@ -1461,9 +1461,9 @@ namespace rutv
                 });
                 alert.SetNegativeButton("Подробнее", (senderAlert, args) =>
                 {
-                    Intent intent3 = new Intent(Intent.ActionView);
-                    intent3.SetData(Android.Net.Uri.Parse("https://www.google.com/policies/technologies/cookies/"));
-                    StartActivity(intent3);
+                    Intent intent = new Intent(Intent.ActionView);
+                    intent.SetData(Android.Net.Uri.Parse("https://www.google.com/policies/technologies/cookies/"));
+                    StartActivity(intent);
                 });
                 Dialog dialog = alert.Create();
                 dialog.Show();
@@ -1472,9 +1472,9 @@ namespace rutv
 
             else if (id == Resource.Id.nav_url)
             {
-                Intent intent3 = new Intent(Intent.ActionView);
-                intent3.SetData(Android.Net.Uri.Parse("https://publisher.example/%d0%b8%d0%bd%d1%84%d0%be%d1%80%d0%bc%d0%b0%d1%86%d0%b8%d1%8f-%d0%b4%d0%bb%d1%8f-%d0%bf%d1%80%d0%b0%d0%b2%d0%be%d0%be%d0%b1%d0%bb%d0%b0%d0%b4%d0%b0%d1%82%d0%b5%d0%bb%d0%b5%d0%b9/"));
-                StartActivity(intent3);
+                Intent intent = new Intent(Intent.ActionView);
+                intent.SetData(Android.Net.Uri.Parse("https://publisher.example/%d0%b8%d0%bd%d1%84%d0%be%d1%80%d0%bc%d0%b0%d1%86%d0%b8%d1%8f-%d0%b4%d0%bb%d1%8f-%d0%bf%d1%80%d0%b0%d0%b2%d0%be%d0%be%d0%b1%d0%bb%d0%b0%d0%b4%d0%b0%d1%82%d0%b5%d0%bb%d0%b5%d0%b9/"));
+                StartActivity(intent);
             }
 
             DrawerLayout drawer = FindViewById<DrawerLayout>(Resource.Id.drawer_layout);
