@@ -320,8 +320,8 @@ namespace rutv
                     mList.Add(cookie.Name + " " + cookie.Value);
                 }
                 char[] delimiterChars = { ':' };
-                var ID1 = mList.ElementAt(5).Replace("config \"", "");
-                string[] words = ID1.Split(delimiterChars);
+                var config = mList.ElementAt(5).Replace("config \"", "");
+                string[] words = config.Split(delimiterChars);
 
                 ID = words[0];
 
@@ -364,8 +364,8 @@ namespace rutv
                     mList.Add(cookie.Name + " " + cookie.Value);
                 }
                 char[] delimiterChars = { ':' };
-                var ID1 = mList.ElementAt(5).Replace("config \"", "");
-                string[] words = ID1.Split(delimiterChars);
+                var config = mList.ElementAt(5).Replace("config \"", "");
+                string[] words = config.Split(delimiterChars);
 
                 ID = words[0];
 
