@@ -10,14 +10,14 @@ using Xunit;
 
 namespace rutv.Tests
 {
-    public sealed class JobsTests : IDisposable
+    public sealed class MainActivityTests : IDisposable
     {
         private const string Cookies = "dialog: Cookies\n  Используя эту Программу, Вы даете свое согласие на использование файлов cookie. Это необходимо для нормального функционирования. Статистика использования отправляется в Google.\n  [OK] [Подробнее]\n";
         private static readonly string EmptyGuide = string.Concat(System.Linq.Enumerable.Repeat("   -  (text size 0.8)\n", 5));
         private readonly string schedule = Path.GetTempFileName();
         private Phone phone;
 
-        public JobsTests()
+        public MainActivityTests()
         {
             File.WriteAllLines(schedule, new[]
             {
